@@ -1,0 +1,11 @@
+using System;
+
+namespace UnityEngine.Tilemaps
+{
+    [Serializable]
+    public struct WeightedSprite
+    {
+        public Sprite Sprite;
+        public int Weight;
+    }
+}
