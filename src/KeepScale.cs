@@ -1,21 +1,20 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds the transform reference, not a copy, so the assignment each frame reads and writes the
-/// same scale.
+/// Keeps a copy of the local scale from Start and writes it back each frame.
 /// </summary>
 public class KeepScale : MonoBehaviour
 {
-    private Transform originalScaleToKeep;
+    private Vector3 originalScaleToKeep;
     // Start is called before the first frame update
     void Start()
     {
-        originalScaleToKeep = transform;
+        originalScaleToKeep = transform.localScale;
     }
 
     // Update is called once per frame
     void Update()
     {
-        transform.localScale = originalScaleToKeep.localScale;
+        transform.localScale = originalScaleToKeep;
     }
 }

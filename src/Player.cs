@@ -92,9 +92,8 @@ public class Player : MonoBehaviour
         }
         else
         {
-            // With no key held, horizontal speed is zeroed only while moving vertically; on flat
-            // ground sliding is left alone.
-            if (myRigidBody.velocity.y != 0)
+            // With no key held, horizontal speed is zeroed and the player stands.
+            if (myRigidBody.velocity.x != 0)
             {
                 Vector2 speedVec = new Vector2(0, myRigidBody.velocity.y);
                 myRigidBody.velocity = speedVec;

@@ -20,8 +20,6 @@ public class Timer : MonoBehaviour
     public void UpdateTimerUI()
     {
         secondsCount += Time.deltaTime;
-        // Text is written before the rollover check, so it can show 60s for one frame.
-        timerText.text = minuteCount + "m:" + (int)secondsCount + "s";
 
         if(secondsCount >= 60f)
         {
@@ -31,6 +29,8 @@ public class Timer : MonoBehaviour
         {
            hourCount++; minuteCount = 0;
         }
+
+        timerText.text = minuteCount + "m:" + (int)secondsCount + "s";
 
        }
 

@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Box holder whose state starts as caught, so the raycast branch is skipped until isCaught turns
-/// false.
+/// Box holder that grabs a box found by raycast and throws it on B at the force tuned with R and F.
 /// </summary>
 public class catchthrow : MonoBehaviour
 {
@@ -27,9 +26,7 @@ public class catchthrow : MonoBehaviour
 
     void catchAndThrowStart()
     {
-        // Starting caught with box unassigned means pressing B before any grab dereferences a null
-        // box.
-        isCaught = true;
+        isCaught = false;
         distance = 0.5f;
     }
 

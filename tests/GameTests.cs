@@ -216,4 +216,51 @@ public class GameTests
         Assert.False(box.GetComponent<FixedJoint2D>().enabled);
         Assert.Equal(new Vector2(4, 4), box.GetComponent<Rigidbody2D>().velocity);
     }
+
+    [Fact]
+    public void HolderGrabsTheBoxInReachAndThrowsItAtTheTunedForce()
+    {
+        FixedJoint2D joint = GameObject.Find("HolderBox").GetComponent<FixedJoint2D>();
+        Assert.True(joint.enabled);
+        Assert.Same(GameObject.Find("Holder").GetComponent<Rigidbody2D>(), joint.connectedBody);
+        Input.Press(KeyCode.F);
+        Step(1);
+        Input.Press(KeyCode.B);
+        Step(1);
+        Assert.False(joint.enabled);
+        Assert.Equal(new Vector2(-1, -1), joint.GetComponent<Rigidbody2D>().velocity);
+    }
+
+    [Fact]
+    public void LettingGoOfTheKeyStopsThePlayer()
+    {
+        Launch();
+        Input.Hold(KeyCode.D);
+        Step(2);
+        Input.Release(KeyCode.D);
+        Step(1);
+        Assert.Equal(0, Body.velocity.x);
+        Assert.Equal(2, State);
+    }
+
+    [Fact]
+    public void TimerRollsOverToTheNextMinuteWithoutShowingSixtySeconds()
+    {
+        Text text = GameObject.Find("Timer").GetComponent<Text>();
+        for (int frame = 0; frame < 3100 && !text.text.StartsWith("1m"); frame++)
+        {
+            Step(1);
+            Assert.DoesNotContain(":60s", text.text);
+        }
+        Assert.Equal("1m:0s", text.text);
+    }
+
+    [Fact]
+    public void ArrowKeepsItsStartingScale()
+    {
+        Launch();
+        Arrow.localScale = new Vector3(3, 3, 3);
+        Step(1);
+        Assert.Equal(new Vector3(0.5f, 0.5f, 1), Arrow.localScale);
+    }
 }
