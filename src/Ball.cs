@@ -38,6 +38,7 @@ public class Ball : MonoBehaviour
         }
         else if (collision.gameObject.tag == "player")
         {
+            gameObj.ResetCatch();
             Destroy(this.gameObject);
         }
 

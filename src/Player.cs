@@ -25,6 +25,7 @@ public class Player : MonoBehaviour
     public Vector2 prevPos;
     bool isthrown;
     bool aniCheck;
+    bool jumpPressed;
 
     void Start()
     {
@@ -53,6 +54,7 @@ public class Player : MonoBehaviour
     {
         Run();
         Jump();
+        jumpPressed = false;
         // Runs after Run and Jump, so state 1 overrides their animation states on the first step
         // after a throw.
         if (myLauncher == null && aniCheck)
@@ -61,6 +63,12 @@ public class Player : MonoBehaviour
             aniCheck = false;
         }
 
+    }
+
+    void Update()
+    {
+        // Read each rendered frame, as FixedUpdate may run no or several times in one.
+        jumpPressed |= CrossPlatformInputManager.GetButtonDown("Jump");
     }
 
     void Run()
@@ -120,7 +128,7 @@ public class Player : MonoBehaviour
 
     }
 
-    void ResetCatch()
+    public void ResetCatch()
     {
         prevPos = transform.position;
         anim.SetInteger("AnimationSta", 10);
@@ -172,7 +180,7 @@ public class Player : MonoBehaviour
             return;
         }
         
-        if (CrossPlatformInputManager.GetButtonDown("Jump") && !jumped)
+        if (jumpPressed && !jumped)
         {
             // Jump also sets horizontal speed to 1 regardless of facing.
             Vector2 jumpVelocity = new Vector2(1f, jumpSpeed);

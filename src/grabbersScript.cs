@@ -63,7 +63,7 @@ public class grabbersScript : MonoBehaviour
             // Result is only stored in colliding; grabbing depends solely on the raycast hit.
             colliding = Physics2D.Linecast(sightStart.position, sightEnd.position, boxMask);
 
-            if (hit.collider != null)
+            if (hit.collider != null && hit.collider.gameObject != box)
             {
                     box = hit.collider.gameObject;
                     grabbed = true;
@@ -72,6 +72,10 @@ public class grabbersScript : MonoBehaviour
                     // Rigidbody2D while held.
                     box.GetComponent<FixedJoint2D>().enabled = true;
                     box.GetComponent<FixedJoint2D>().connectedBody = GetComponent<Rigidbody2D>();
+            }
+            else if (hit.collider == null)
+            {
+                box = null;
             }
         }
     }
@@ -88,8 +92,8 @@ public class grabbersScript : MonoBehaviour
                 hit.collider.gameObject.GetComponent<Rigidbody2D>().velocity = new Vector2(transform.localScale.x, 1) * throwForce;
             }
 
-            // Clearing grabbed lets the next frame raycast again, so a box still in reach can be
-            // regrabbed immediately.
+            // Clearing grabbed lets the next frame raycast again; the thrown box is not regrabbed
+            // until the raycast has lost it.
             grabbed = false;
         }
     }

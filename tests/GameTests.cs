@@ -78,12 +78,12 @@ public class GameTests
     {
         Launch();
         Input.Press(KeyCode.Space);
-        Step(1);
+        Step(2);
         Assert.Equal(new Vector2(1, 5), Body.velocity);
         Step(3);
         Body.velocity = new Vector2(0, 0);
         Input.Press(KeyCode.Space);
-        Step(1);
+        Step(2);
         Assert.Equal(new Vector2(0, 0), Body.velocity);
     }
 
@@ -215,6 +215,12 @@ public class GameTests
         Step(1);
         Assert.False(box.GetComponent<FixedJoint2D>().enabled);
         Assert.Equal(new Vector2(4, 4), box.GetComponent<Rigidbody2D>().velocity);
+        Step(5);
+        Assert.False(box.GetComponent<FixedJoint2D>().enabled);
+        box.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0);
+        box.transform.position = new Vector3(3, 0, 0);
+        Step(1);
+        Assert.True(box.GetComponent<FixedJoint2D>().enabled);
     }
 
     [Fact]
