@@ -6,17 +6,17 @@ public class Ball : MonoBehaviour
     /// <summary>
     /// Found once in Start, so the ball assumes exactly one Player exists when it spawns.
     /// </summary>
-    private Player gameObj;
+    private Player player;
     private Vector2 prevPos;
     bool thrown;
 
     void Start()
     {
         thrown = false;
-        gameObj = GameObject.FindObjectOfType<Player>();
+        player = GameObject.FindObjectOfType<Player>();
         // Snapshot of the player's catch point at spawn time; later updates to Player.prevPos do
         // not reach this ball.
-        prevPos = gameObj.prevPos;
+        prevPos = player.prevPos;
     }
 
     // Update is called once per frame
@@ -30,7 +30,7 @@ public class Ball : MonoBehaviour
         //Reset
         if (collision.gameObject.tag == "DestroyBall")
         {
-            gameObj.ResetPlayer(prevPos);
+            player.ResetPlayer(prevPos);
             // Assumes a FollowArrow exists while a ball is in flight; if none is found this line
             // throws.
             Destroy(GameObject.FindObjectOfType<FollowArrow>().gameObject);
@@ -38,7 +38,7 @@ public class Ball : MonoBehaviour
         }
         else if (collision.gameObject.tag == "player")
         {
-            gameObj.ResetCatch();
+            player.ResetCatch();
             Destroy(this.gameObject);
         }
 
