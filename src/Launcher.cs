@@ -19,7 +19,7 @@ public class Launcher : MonoBehaviour
     private float ballSpeed = 3f;
     [SerializeField]
     private float MAXBALLSPEED = 5f;
-    private Vector2 tra;
+    private Vector2 scaleToKeep;
 
     public bool thrown;
 
@@ -28,7 +28,7 @@ public class Launcher : MonoBehaviour
     {
         thrown = false;
         // Cached scale is restored every frame so parent flips do not mirror the launcher.
-        tra = transform.localScale;
+        scaleToKeep = transform.localScale;
     }
 
     // Update is called once per frame
@@ -42,7 +42,7 @@ public class Launcher : MonoBehaviour
         Quaternion rotation = Quaternion.AngleAxis(Mathf.Clamp(angle, 0, 180), Vector3.forward);
         transform.rotation = Quaternion.Slerp(transform.rotation, rotation, speed * Time.deltaTime);
 
-        transform.localScale = tra;
+        transform.localScale = scaleToKeep;
 
         if (Input.GetMouseButtonDown(0))
         {
